@@ -52,6 +52,7 @@ namespace KitInstaller
             {
                 tr.Load(stream, System.Windows.DataFormats.Rtf);
             }
+            stream.Close();
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

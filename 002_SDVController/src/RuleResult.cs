@@ -40,10 +40,10 @@ namespace SDVController
                     result = (string)Resources.ResourceManager.GetObject("notApplicable");
                     completed = true;
                     break;
-                // Any other status gets the same text as COMPLETED but leaves completed false,
-                // which compareResult uses for ordering.
+                // Any other status reads as not completed and leaves completed false, which
+                // compareResult uses for ordering.
                 default:
-                    result = (string)Resources.ResourceManager.GetObject("completed");
+                    result = (string)Resources.ResourceManager.GetObject("notCompleted");
                     break;
             }
             //set the action, if any
@@ -133,13 +133,13 @@ namespace SDVController
         public static int compareResult(RuleResult a, RuleResult b)
         {
             // Visible rows compare greater and so sort after hidden ones. Among hidden rows,
-            // completed ones come after the rest.
+            // completed ones come after the rest. Rows alike in both compare equal.
             if (a.visible.Equals(Visibility.Visible))
-                return 1;
+                return b.visible.Equals(Visibility.Visible) ? 0 : 1;
             if (b.visible.Equals(System.Windows.Visibility.Visible))
                 return -1;
             if (a.completed)
-                return 1;
+                return b.completed ? 0 : 1;
             if (b.completed)
                 return -1;
 
